@@ -14,6 +14,19 @@ namespace TorneVex
         public List<Part> Parts { get; set; }
     }
 
+    /// <summary>
+    /// Data holder for one exercise part of a chapter: its tip text and sound ("" for none), whether
+    /// the top bar shows the go-back crosses and the hint button, and its pages.
+    /// </summary>
+    public class Part
+    {
+        public string tip { get; set; }
+        public string tipSnd { get; set; }
+        public bool showGoBack { get; set; }
+        public bool showHint { get; set; }
+        public List<Parts.O6Page> pages { get; set; }
+    }
+
 	/// <summary>
 	/// Data holder for one theme, with every field stored as a string, isActive and myId included.
 	/// </summary>
