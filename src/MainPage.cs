@@ -77,8 +77,10 @@ namespace TorneVex
             var topBar = new TopBar();
             topBar.AddTopBar(gr);
             topBar.showPoints(part.pages.Sum(p => p.stringList.Count));
+            var pokalHolder = new PokalHolder();
+            new Parts.O6(gr, part.pages, topBar, pokalHolder);
             new TipHolder().AddTip(gr, part.tip, part.tipSnd);
-            new PokalHolder().AddPokal(gr);
+            pokalHolder.AddPokal(gr);
             Content = gr;
         }
 

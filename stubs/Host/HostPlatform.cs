@@ -69,7 +69,10 @@ namespace TorneVex.Host
 
     class HostTicker : Ticker
     {
-        Timer timer;
+        static Timer timer;
+
+        /// <summary>Whether an animation is running.</summary>
+        public static bool Running => timer != null;
 
         protected override void EnableTimer()
         {

@@ -6,6 +6,7 @@
 //   tap N|TEXT         a Button is clicked, else the nearest element with a TapGestureRecognizer
 //   drag N|TEXT X Y    pans the nearest element with a PanGestureRecognizer until its centre is at X,Y
 //   wait MS            lets timers, animations and delays run for MS milliseconds
+// Animations that a command starts run to their end before the screen is printed.
 // N is the number of an element on the last screen, TEXT the first visible element with that text
 // or image name. Alerts are printed as "alert: <title>: <message>". Tests start the app through Start.
 using System;
@@ -93,6 +94,8 @@ namespace TorneVex.Host
             try {
                 action();
                 context.Pump(ms);
+                while (HostTicker.Running)
+                    context.Pump(16);
                 Print();
             } finally {
                 SynchronizationContext.SetSynchronizationContext(caller);

@@ -18,11 +18,11 @@ namespace TorneVex.Tests
             foreach (var element in new[] { "Image rummen.png", "Image 2fel.png", "Image HelpButton1.png",
                                             "Label Lyssna. Dra ordet till rätt ruta.", "Image sound.png" })
                 Assert.Contains(element + " @", model);
-            Assert.Equal(7, Count(model, "Image poangStreck_Single.png"));
+            Assert.Equal(7, PhoneScreen.Count(model, "Image poangStreck_Single.png"));
 
             Globals.mp.nextPart();
             var second = phone.Do("wait 0");
-            Assert.Equal(3, Count(second, "Image poangStreck_Single.png"));
+            Assert.Equal(3, PhoneScreen.Count(second, "Image poangStreck_Single.png"));
             foreach (var element in new[] { "2fel.png", "HelpButton1.png", "sound.png" })
                 Assert.DoesNotContain(element, second);
 
@@ -75,11 +75,6 @@ namespace TorneVex.Tests
             phone.Do("tap Möbler");
 
             Assert.StartsWith("alert: Alert: Ljudet saknas\n", phone.Do("tap sound.png"));
-        }
-
-        static int Count(string screen, string element)
-        {
-            return screen.Split('\n').Count(line => line.Contains(" " + element + " @"));
         }
     }
 }

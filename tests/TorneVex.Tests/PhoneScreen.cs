@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using TorneVex.Host;
 using Xunit;
 
@@ -30,6 +31,14 @@ namespace TorneVex.Tests
         {
             phone.Do(command);
             return Shown = Take();
+        }
+
+        /// <summary>
+        /// How many visible elements of a screen show element, such as "Image pokal.png".
+        /// </summary>
+        public static int Count(string screen, string element)
+        {
+            return screen.Split('\n').Count(line => line.Contains(" " + element + " @"));
         }
 
         string Take()
