@@ -125,7 +125,7 @@ namespace TorneVex.Parts
         void Drop(O6DragObject drag)
         {
             var frame = drag.dragframe;
-            var centre = new Point(drag.origX + frame.TranslationX + 80 * s, drag.origY + frame.TranslationY + 30 * s);
+            var centre = AbsoluteLayout.GetLayoutBounds(frame).Offset(frame.TranslationX, frame.TranslationY).Center;
             var drop = page.dropObjects.FirstOrDefault(d => AbsoluteLayout.GetLayoutBounds(d.dropFrame).Contains(centre));
 
             if (drop != null && drop.corrStr == drag.corrStr) {
