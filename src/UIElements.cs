@@ -56,7 +56,7 @@ namespace TorneVex
 	public class TipHolder
 	{
 		ISimpleAudioPlayer player;
-		ISimpleAudioPlayer hintSnd;
+		static ISimpleAudioPlayer hintSnd;
 		Forms9Patch.Label lbl;
 
 		IFileHelper ifh = DependencyService.Get<IFileHelper>();
@@ -69,14 +69,15 @@ namespace TorneVex
 
 		/// <summary>
 		/// tipStr and tipStrUrl must not be null, since both are read through Length. player takes
-		/// the shared instance; hintSnd is a separate player used for hints.
+		/// the shared instance; hintSnd is a separate player used for hints, made once and shared by
+		/// every tip holder.
 		/// </summary>
 		public void AddTip(Grid gr, string tipStr, string tipStrUrl)
 		{
 			var s = Globals.getScale();
 
 			player = CrossSimpleAudioPlayer.Current;
-			hintSnd = CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
+			hintSnd = hintSnd ?? CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
 
 			var tipsHolder = new Grid
 			{
