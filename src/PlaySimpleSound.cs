@@ -7,12 +7,14 @@ namespace TorneVex
 {
     public class PlaySimpleSound : IPlaySimpleSound
     {
+        static readonly ISimpleAudioPlayer player = CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
+
         /// <summary>
-        /// u1 is the full path of a local sound file, as IFileHelper.GetLocalFilePath gives it.
+        /// u1 is the full path of a local sound file, as IFileHelper.GetLocalFilePath gives it. One
+        /// player, apart from the shared Current, plays them all.
         /// </summary>
         public void initPlayers(string u1)
         {
-            var player = CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
             player.Load(u1);
             player.Play();
         }
