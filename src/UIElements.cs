@@ -24,7 +24,6 @@ namespace TorneVex
         /// </summary>
         public void AddPokal(Grid gr)
         {
-            var s = Globals.getScale();
             pokalHolder = new Grid();
 
             pokalImg = new Image
@@ -117,17 +116,16 @@ namespace TorneVex
 			bgLayer.Content = lbl;
 			tipsHolder.Children.Add(bgLayer);
 
-			var url = tipStrUrl;
 			// Strings of two characters or fewer count as having no audio, so no speaker icon or
 			// tap handler is added.
-			if (url.Length > 2)
+			if (tipStrUrl.Length > 2)
 			{
 				var sndGesture = new TapGestureRecognizer();
 				sndGesture.Tapped += (sender, e) =>
 				{
 					try {
 
-						playSound(url);
+						playSound(tipStrUrl);
 					} catch (Exception) {
 						Application.Current.MainPage.DisplayAlert("Alert", "Ljudet saknas", "OK");
 					}
@@ -156,8 +154,6 @@ namespace TorneVex
 
 		private void playSound(string snUrl)
 		{
-			var selUrl = snUrl;
-
 			if (Globals.isAndroid)
 			{
 				// Android plays from a local copy, so the part after "snds/" is mapped under
@@ -169,7 +165,7 @@ namespace TorneVex
 				var url = ifh.GetLocalFilePath(findUrl);
 				ipSS.initPlayers(url);
 			} else {
-				hintSnd.Load(selUrl);
+				hintSnd.Load(snUrl);
 				hintSnd.Play();
 			}
 		}
@@ -349,12 +345,11 @@ namespace TorneVex
 		{
 			singlePoints = new List<Image>();
 			for (var i = 0; i < ant; i++) {
-				var sg = new Xamarin.Forms.Grid();
 				var wrongStreckImg = new Image
 				{
 					Source = ImageSource.FromResource("TorneVex.Interface.poangStreck_Single.png"),
 					Margin = new Thickness(1*scale, 1*scale, 0, 1*scale),
-					Aspect = Xamarin.Forms.Aspect.AspectFit,
+					Aspect = Aspect.AspectFit,
 					WidthRequest = 5*scale
 
 				};
