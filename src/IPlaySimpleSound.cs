@@ -5,6 +5,6 @@ namespace TorneVex
     /// </summary>
     public interface IPlaySimpleSound
     {
-        void initPlayers(string u1);
+        void initPlayers(string path);
     }
 }

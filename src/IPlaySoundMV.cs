@@ -5,7 +5,7 @@ namespace TorneVex
     /// </summary>
     public interface IPlaySoundMV
     {
-        void initPlayers(string u1);
+        void initPlayers(string path);
         void StartSound(string text);
         void StopSound();
 

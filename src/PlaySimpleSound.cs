@@ -10,12 +10,12 @@ namespace TorneVex
         static readonly ISimpleAudioPlayer player = CrossSimpleAudioPlayer.CreateSimpleAudioPlayer();
 
         /// <summary>
-        /// u1 is the full path of a local sound file, as IFileHelper.GetLocalFilePath gives it. One
+        /// path is the full path of a local sound file, as IFileHelper.GetLocalFilePath gives it. One
         /// player, apart from the shared Current, plays them all.
         /// </summary>
-        public void initPlayers(string u1)
+        public void initPlayers(string path)
         {
-            player.Load(u1);
+            player.Load(path);
             player.Play();
         }
     }

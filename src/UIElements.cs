@@ -157,10 +157,10 @@ namespace TorneVex
 			if (Globals.isAndroid)
 			{
 				// Android plays from a local copy, so the part after "snds/" is mapped under
-				// Hej1_Media. A URL without "snds/" makes split2[1] throw, and the tap handler
+				// Hej1_Media. A URL without "snds/" makes urlParts[1] throw, and the tap handler
 				// turns that into the missing-sound alert.
-				var split2 = snUrl.Split(new string[] { "snds/" }, StringSplitOptions.None);
-				var findUrl = "Hej1_Media/" + split2[1];
+				var urlParts = snUrl.Split(new string[] { "snds/" }, StringSplitOptions.None);
+				var findUrl = "Hej1_Media/" + urlParts[1];
 
 				var url = ifh.GetLocalFilePath(findUrl);
 				ipSS.initPlayers(url);
@@ -368,7 +368,7 @@ namespace TorneVex
 		public bool updateErrors()
 		{
 			Globals.mp.playWrongSound();
-			var poi = true;
+			var keepGoing = true;
 			if (Globals.showGoBack) {
 
 				gb1.IsVisible = true;
@@ -378,18 +378,18 @@ namespace TorneVex
 				if (numErrors == 2) {
 
 					gb2.IsVisible = true;
-					poi = false;
+					keepGoing = false;
 				}
-				updategoBackErrors(numErrors);
+				updateGoBackErrors(numErrors);
 			}
-			return poi;
+			return keepGoing;
 		}
 
 		/// <summary>
 		/// async void, so the caller cannot await the 1.5 s pause before the learner is sent back.
 		/// Any value other than 2 does nothing.
 		/// </summary>
-		public async void updategoBackErrors(int n)
+		public async void updateGoBackErrors(int n)
 		{
 			if (n == 2)
 			{
