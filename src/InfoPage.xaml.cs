@@ -20,9 +20,7 @@ namespace TorneVex
 			// Only "info" and "innehall" are matched, with case-sensitive string equality; null,
 			// empty or any other value falls through to the working-with-exercises text.
 			if(type == "info") {
-				// The title is made from two literals and a space, giving the single fixed heading
-				// text.
-				lblTitl.Text = "Om" + " " + "branelor.example";
+				lblTitl.Text = "Om branelor.example";
 				// Each paragraph is a list item inside one unordered list, and the HtmlLabel
 				// renders the markup, so every li needs its closing tag and the ul must close
 				// after the last item.
