@@ -328,7 +328,7 @@ namespace TorneVex
 
 		/// <summary>
 		/// n is 1-based: the first correct answer turns singlePoints[0] green. showPoints must have
-		/// run first with at least n marks; maxNum and the return value are not used here.
+		/// run first with at least n marks; maxNum is not used here.
 		/// </summary>
 		public void updatePoints(int n, int maxNum)
 		{
