@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Newtonsoft.Json;
 using Plugin.SimpleAudioPlayer;
 using Xamarin.Forms;
@@ -76,7 +75,6 @@ namespace TorneVex
             var gr = new Grid();
             var topBar = new TopBar();
             topBar.AddTopBar(gr);
-            topBar.showPoints(part.pages.Sum(p => p.stringList.Count));
             var pokalHolder = new PokalHolder();
             new Parts.O6(gr, part.pages, topBar, pokalHolder);
             new TipHolder().AddTip(gr, part.tip, part.tipSnd);

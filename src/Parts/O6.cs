@@ -32,6 +32,7 @@ namespace TorneVex.Parts
             this.topBar = topBar;
             this.pokalHolder = pokalHolder;
             total = pages.Sum(p => p.stringList.Count);
+            topBar.showPoints(total);
             gr.Children.Add(area);
 
             var hintGesture = new TapGestureRecognizer();
